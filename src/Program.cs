@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Diagnostics;
 using System.Security;
+using System.Text.RegularExpressions;
 
 namespace OracleIEDriverLauncher
 {
@@ -22,7 +23,9 @@ namespace OracleIEDriverLauncher
             Console.WriteLine("***Current Directory "+curDir);
             var startInfo = new ProcessStartInfo();
             startInfo.FileName = (curDir + @"\IEDriverServer_32.exe");
-            startInfo.Arguments = String.Join(" ", args);
+            // Each argument is quoted as the server's command line is parsed, so spaces and quotes survive.
+            startInfo.Arguments = String.Join(" ", args.Select(a => a.Length > 0 && a.IndexOfAny(new[] { ' ', '\t', '"' }) < 0 ? a
+                : "\"" + Regex.Replace(Regex.Replace(a, @"(\\*)""", @"$1$1\"""), @"(\\+)$", "$1$1") + "\""));
             //redirect I/O so that we can hook into it  
             startInfo.RedirectStandardError = true;
             startInfo.RedirectStandardOutput = true;

@@ -8,8 +8,8 @@ cd "$(mktemp -d)"
 launch() { MONO_IOMAP=all mono "$out/OracleIEDriverLauncher.exe" "$@" >o 2>e; }
 check() { if grep -qxF -- "$2" "$1"; then passed=$((passed + 1)); else failed=$((failed + 1)); echo "FAIL: $1 lacks: $2"; cat o e; fi; }
 
-(unset JAVA_TOOL_OPTIONS; launch --port=5555 --log-level=INFO)
-check o "Out: args: --port=5555 --log-level=INFO"
+(unset JAVA_TOOL_OPTIONS; launch --port=5555 "--log-file=/tmp/My Logs/a.txt" 'say "hi"')
+check o "Out: args: --port=5555|--log-file=/tmp/My Logs/a.txt|say \"hi\""
 check e "Err: stand-in server ending"
 check o "Out: JAVA_TOOL_OPTIONS:  -Djava.security.manager -Djava.security.policy=\"$out/\\java.policy\""
 

@@ -8,7 +8,7 @@ namespace IEDriverServer_32
     {
         static void Main(string[] args)
         {
-            Console.WriteLine("args: " + String.Join(" ", args));
+            Console.WriteLine("args: " + String.Join("|", args));
             Console.WriteLine("JAVA_TOOL_OPTIONS: " + Environment.GetEnvironmentVariable("JAVA_TOOL_OPTIONS"));
             Console.Error.WriteLine("stand-in server ending");
         }
