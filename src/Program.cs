@@ -14,7 +14,6 @@ namespace OracleIEDriverLauncher
             var process = program.startProcess(args);
             // The untimed wait also waits for the redirected output and error to be fully echoed.
             process.WaitForExit();
-            return;
         }
 
         private Process startProcess(string[] args)
@@ -22,7 +21,7 @@ namespace OracleIEDriverLauncher
             var curDir = AppDomain.CurrentDomain.BaseDirectory;
             Console.WriteLine("***Current Directory "+curDir);
             var startInfo = new ProcessStartInfo();
-            startInfo.FileName = (curDir + @"\IEDriverServer_32.exe");
+            startInfo.FileName = curDir + @"\IEDriverServer_32.exe";
             // Each argument is quoted as the server's command line is parsed, so spaces and quotes survive.
             startInfo.Arguments = String.Join(" ", args.Select(a => a.Length > 0 && a.IndexOfAny(new[] { ' ', '\t', '"' }) < 0 ? a
                 : "\"" + Regex.Replace(Regex.Replace(a, @"(\\*)""", @"$1$1\"""), @"(\\+)$", "$1$1") + "\""));
